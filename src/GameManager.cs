@@ -376,6 +376,7 @@ public class GameManager : MonoBehaviour
         textPlayerHp.text = "" + playerHp_最大;
 
         //怪物
+        enemyHp_当前 = enemyHp_最大;
         textEnemyHp.text = "生命:" + enemyHp_最大;
 
 
@@ -539,14 +540,15 @@ public class GameManager : MonoBehaviour
                 text当前经验值.text = "" + Data.data.list属性[0].经验值;
             }
 
+            int 星星 = 星星奖励();
             Data.data.list基础信息[0].Money += 金币奖励();
-            Data.data.list基础信息[0].Star += 星星奖励();
+            Data.data.list基础信息[0].Star += 星星;
 
             textMoney.text = "" + Data.data.list基础信息[0].Money;
             textStar.text = "" + Data.data.list基础信息[0].Star;
 
             //飘字
-            StartCoroutine(奖励飘字());
+            StartCoroutine(奖励飘字(星星));
 
             /*状态*/
             playerHp_当前 = playerHp_最大;
@@ -794,10 +796,10 @@ public class GameManager : MonoBehaviour
         return 经验系数;
     }
 
-    IEnumerator 奖励飘字()
+    IEnumerator 奖励飘字(int 星星)
     {
         GameObject go金币 = Instantiate<GameObject>(item奖励, transform魔王奖励位置);
-        // This calls the reward functions again rather than reusing the values added.
+        // This calls the gold and experience functions again rather than reusing the values added.
         go金币.GetComponent<Text>().text = "金币+" + 金币奖励();
 
         yield return new WaitForSeconds(0.2f);
@@ -807,11 +809,10 @@ public class GameManager : MonoBehaviour
 
         yield return new WaitForSeconds(0.2f);
 
-        // Star is rolled again here, so the popup can differ from the star actually given.
-        if (星星奖励() != 0)
+        if (星星 != 0)
         {
             GameObject go星星 = Instantiate<GameObject>(item奖励, transform魔王奖励位置);
-            go星星.GetComponent<Text>().text = "星星+" + 1;
+            go星星.GetComponent<Text>().text = "星星+" + 星星;
         }
     }
 
