@@ -269,6 +269,7 @@ public class 工作Tests
         Assert.Equal(1, g.数("主界面/金币"));
         Assert.Equal(2, g.数("主界面/等级"));
         Assert.Equal("继续修仙", g.文字("开始Panel/开始修仙/Text"));
+        Assert.False(g.找("开始Panel/名字").GetComponent<InputField>().interactable);
 
         g.做("key A");
         Assert.False(PlayerPrefs.HasKey("list属性"));
