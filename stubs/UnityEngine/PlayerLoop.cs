@@ -202,12 +202,14 @@ namespace UnityEngine
                         {
                             Show(root, root.name);
                         }
+                        return;
                     }
-                    else if (go != null && go.activeInHierarchy)
+                    if (go != null && go.activeInHierarchy)
                     {
                         Show(go, w[1]);
+                        return;
                     }
-                    return;
+                    break;
                 case "click":
                     Button button = Get<Button>(go);
                     if (button != null && button.interactable)

@@ -95,7 +95,7 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         /// <summary>The engine's own work when the object becomes active, and once a frame.</summary>
-        internal virtual void OnEnable() { }
+        internal virtual void Activated() { }
         internal virtual void Tick() { }
     }
 
@@ -139,7 +139,7 @@ namespace UnityEngine
             {
                 foreach (Behaviour b in go.components.OfType<Behaviour>())
                 {
-                    b.OnEnable();
+                    b.Activated();
                 }
                 foreach (Transform child in go.transform.children)
                 {
@@ -250,7 +250,7 @@ namespace UnityEngine
         float time;
         int next, runs;
 
-        internal override void OnEnable()
+        internal override void Activated()
         {
             time = 0;
             next = 0;
