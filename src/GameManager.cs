@@ -597,6 +597,8 @@ public class GameManager : MonoBehaviour
                 list怪物数据[0].Name = Data.data.list挑战[Data.data.list基础信息[0].当前关卡].挑战者;
                 textEnemyName.text = list怪物数据[0].Name;
 
+                当前是什么怪 = "普通怪";
+                金币奖励系数 = 1;
                 enemyHp_最大 = (int)(Data.data.list属性[0].等级 * list怪物数据[0].Hp * 0.1f);
                 当前EnemyAt = (int)(Data.data.list属性[0].等级 * list怪物数据[0].At * 0.1f);
                 当前EnemyDf = (int)(Data.data.list属性[0].等级 * list怪物数据[0].Df * 0.1f);

@@ -114,6 +114,7 @@ public class 工作Tests
         Assert.False(g.找(第二关 + "挑战Button").GetComponent<Button>().interactable);
         Assert.Equal("??????", g.文字(第二关 + "关卡/Text"));
 
+        g.做("click 主界面/精英怪");
         g.做("click " + 第一关 + "挑战Button");
         Assert.Equal("BOSS", g.文字("主界面/怪物/类型"));
         Assert.Equal("生命:600", g.文字("主界面/怪物/生命"));
@@ -126,6 +127,9 @@ public class 工作Tests
         Assert.True(g.看得见("主界面/称号/称号1"));
         Assert.Equal("伏魔罗汉", g.文字("主界面/怪物/名字"));
         Assert.Equal("普通", g.文字("主界面/怪物/类型"));
+        Assert.Equal(3, g.数("主界面/金币"));
+        g.等到(() => g.数("主界面/金币") > 3);
+        Assert.Equal(4, g.数("主界面/金币"));
     }
 
     [Fact]
