@@ -94,12 +94,12 @@ public class 广告Controller : MonoBehaviour
     /// </summary>
     private void 激励视频限制()
     {
-        // Only the day of the month is stored and compared. Any different day number resets the
-        // count to 0 and shows the button again.
+        // The date is stored as a day number. Any other day resets the count to 0 and shows the
+        // button again once ads are opted into.
         if (PlayerPrefs.HasKey("day"))
         {
             int day = PlayerPrefs.GetInt("day");
-            int 今日 = DateTime.Now.Day;
+            int 今日 = (DateTime.Today - DateTime.MinValue).Days;
 
             int 次数 = PlayerPrefs.GetInt("广告次数");
             if (day == 今日)
@@ -116,13 +116,13 @@ public class 广告Controller : MonoBehaviour
                 PlayerPrefs.SetInt("广告次数", 次数);
                 PlayerPrefs.SetInt("day", 今日);
                 PlayerPrefs.Save();
-                button激励视频.gameObject.SetActive(true);
+                button激励视频.gameObject.SetActive(PlayerPrefs.HasKey("开启广告"));
             }
         }
         else
         {
             // On first run the day is recorded and the count stays at its default of 0.
-            int 今日 = DateTime.Now.Day;
+            int 今日 = (DateTime.Today - DateTime.MinValue).Days;
             PlayerPrefs.SetInt("day", 今日);
             PlayerPrefs.Save();
         }

@@ -191,6 +191,10 @@ public class 工作Tests
         using 游戏 g = new 游戏();
         g.开始();
         Assert.False(g.看得见("广告Panel/激励视频"));
+        PlayerPrefs.SetInt("day", 0);
+        g.重启();
+        g.做("click 开始Panel/开始修仙");
+        Assert.False(g.看得见("广告Panel/激励视频"));
         g.做("click 广告Panel/确认开启");
         g.重启();
         g.做("click 开始Panel/开始修仙");
