@@ -1,6 +1,5 @@
 using LitJson;
 using System.Collections.Generic;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -21,8 +20,7 @@ public class 排行榜Panel : MonoBehaviour
 
     private void Start()
     {
-        // Creates a fixed pool of 50 hidden rows; a reply with more than 50 entries would index
-        // past this pool.
+        // Creates a fixed pool of 50 hidden rows; a reply with more than 50 entries shows its first 50.
         for (int i = 0; i < 50; i++)
         {
             GameObject go = Instantiate(item排行榜, layout排行榜);
@@ -43,13 +41,13 @@ public class 排行榜Panel : MonoBehaviour
             //存储信息
             for (int i = 0; i < jsondata.Count; i++)
             {
-                // Each element is re-serialised and unescaped before typed mapping, so escaped
-                // characters such as Chinese names read back as plain text.
-                Data排行榜 data = JsonMapper.ToObject<Data排行榜>(Regex.Unescape(jsondata[i].ToJson()));
+                // Each element is re-serialised before typed mapping; the reader turns escaped
+                // characters such as Chinese names back into plain text.
+                Data排行榜 data = JsonMapper.ToObject<Data排行榜>(jsondata[i].ToJson());
                 list排行榜.Add(data);
             }
 
-            for (int i = 0; i < list排行榜.Count; i++)
+            for (int i = 0; i < list排行榜.Count && i < list排行榜Item.Count; i++)
             {
                 list排行榜Item[i].SetActive(true);
                 list排行榜Item[i].transform.Find("名次").GetComponent<Text>().text = (i + 1) + "";
@@ -81,12 +79,15 @@ public class 排行榜Panel : MonoBehaviour
     }
 
     /// <summary>
-    /// Allows the next Update to re-read the data. Rows from a previous, longer reply are not
-    /// hidden here.
+    /// Allows the next Update to re-read the data, and hides the rows of the previous reply.
     /// </summary>
     public void 刷新数据()
     {
         is数据接收成功 = false;
         list排行榜.Clear();
+        foreach (GameObject go in list排行榜Item)
+        {
+            go.SetActive(false);
+        }
     }
 }

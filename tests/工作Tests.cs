@@ -224,6 +224,9 @@ public class 工作Tests
         g.做("click 主界面/开战");
         Assert.True(g.看得见("主界面/暂停"));
         Assert.False(g.看得见("排行榜Panel/列表/item排行榜(Clone)"));
+        SocketManager.单例.所有玩家数据 = "[" + string.Join(",", Enumerable.Range(1, 51).Select(i => "{\"名字\":\"" + i + "\",\"分数\":" + (100 - i) + ",\"是否有过记录\":true}")) + "]";
+        g.等(0.1f);
+        Assert.Equal("50", g.文字("排行榜Panel/列表/item排行榜(Clone)#50/名字"));
 
         TcpListener 服务器 = new TcpListener(IPAddress.Loopback, 0);
         服务器.Start();
@@ -233,7 +236,7 @@ public class 工作Tests
         {
             StreamWriter 写 = new StreamWriter(别人.GetStream()) { AutoFlush = true };
             StreamReader 读 = new StreamReader(别人.GetStream());
-            foreach (string 行 in new[] { "甲|500", "乙|400", "丙|300", "丁|10" })
+            foreach (string 行 in new[] { "甲|500", "乙|400", "丙|300", "丁\"|10" })
             {
                 写.WriteLine(行);
                 读.ReadLine();
@@ -245,7 +248,7 @@ public class 工作Tests
         string 行首 = "排行榜Panel/列表/item排行榜(Clone)#";
         g.等到(() => g.看得见(行首 + "5"));
         服务器.Stop();
-        Assert.Equal(new[] { "甲", "乙", "丙", "小明", "丁" }, Enumerable.Range(1, 5).Select(i => g.文字(行首 + i + "/名字")));
+        Assert.Equal(new[] { "甲", "乙", "丙", "小明", "丁\"" }, Enumerable.Range(1, 5).Select(i => g.文字(行首 + i + "/名字")));
         Assert.Equal(new[] { "500", "400", "300", "39", "10" }, Enumerable.Range(1, 5).Select(i => g.文字(行首 + i + "/分数")));
         Assert.Equal("4", g.文字(行首 + "4/名次"));
         Assert.Equal(new[] { Color.green, Color.green, Color.green, Color.red, Color.black }, Enumerable.Range(1, 5).Select(i => g.找(行首 + i + "/名字").GetComponent<Text>().color));
