@@ -136,12 +136,12 @@ public class GameManager : MonoBehaviour
 
         button开战.onClick.AddListener(() =>
         {
-            OnButton开战暂停("开战"); ;
+            OnButton开战暂停("开战");
         });
 
         button暂停.onClick.AddListener(() =>
         {
-            OnButton开战暂停("暂停"); ;
+            OnButton开战暂停("暂停");
         });
 
         button普通怪.onClick.AddListener(() =>
