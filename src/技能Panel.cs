@@ -268,13 +268,13 @@ public class 技能Panel : MonoBehaviour
             AudioManager.am.audio升级.Play();
         }
 
+        // Refreshes all six costs, since the clicked skill may have entered a new band or reached
+        // 100.
         升级所需金币_生命恢复 = 金币升级检测(Data.data.list技能[0].生命恢复, 升级所需金币_生命恢复, text生命恢复_所需金币, button金币升级_生命恢复);
         升级所需金币_破血狂攻 = 金币升级检测(Data.data.list技能[0].破血狂攻, 升级所需金币_破血狂攻, text破血狂攻_所需金币, button金币升级_破血狂攻);
         升级所需金币_嗜血连环 = 金币升级检测(Data.data.list技能[0].嗜血连环, 升级所需金币_嗜血连环, text嗜血连环_所需金币, button金币升级_嗜血连环);
         升级所需星星_生命恢复 = 星星升级检测(Data.data.list技能[0].生命恢复, 升级所需星星_生命恢复, text生命恢复_所需星星, button星星升级_生命恢复);
         升级所需星星_破血狂攻 = 星星升级检测(Data.data.list技能[0].破血狂攻, 升级所需星星_破血狂攻, text破血狂攻_所需星星, button星星升级_破血狂攻);
-        // Refreshes all six costs, since the clicked skill may have entered a new band or reached
-        // 100.
         升级所需星星_嗜血连环 = 星星升级检测(Data.data.list技能[0].嗜血连环, 升级所需星星_嗜血连环, text嗜血连环_所需星星, button星星升级_嗜血连环);
 
         GameManager.gm.战斗力计算();
