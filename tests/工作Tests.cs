@@ -25,6 +25,9 @@ public class 工作Tests
         Assert.Equal("继续修仙", g.文字("开始Panel/开始修仙/Text"));
         Assert.False(g.找("开始Panel/名字").GetComponent<InputField>().interactable);
         Assert.Equal("小明", g.文字("开始Panel/名字/Text"));
+
+        g.重启("click 开始Panel/开始修仙");
+        Assert.False(g.看得见("开始Panel"));
     }
 
     [Fact]

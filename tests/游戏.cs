@@ -23,7 +23,7 @@ public class 游戏 : IDisposable
         启动();
     }
 
-    void 启动()
+    void 启动(string 命令 = null)
     {
         Data.data = null;
         GameManager.gm = null;
@@ -33,14 +33,18 @@ public class 游戏 : IDisposable
         SocketManager.单例 = null;
         PlayerPrefs.path = 存档;
         loop = new PlayerLoop(Scene.Build());
+        if (命令 != null)
+        {
+            loop.Command(命令);
+        }
         loop.Frame();
     }
 
-    /// <summary>Quits, which saves the game, and launches it again.</summary>
-    public void 重启()
+    /// <summary>Quits, which saves the game, and launches it again, with 命令 already waiting in the input.</summary>
+    public void 重启(string 命令 = null)
     {
         loop.Quit();
-        启动();
+        启动(命令);
     }
 
     /// <summary>Saves the game as 改 changes it, launches it again and continues as 小明.</summary>

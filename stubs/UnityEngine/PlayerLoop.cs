@@ -1,6 +1,6 @@
 // Stand-in for Unity's player loop: runs a scene 50 frames a second (Awake, Start, Update, animation
 // events, coroutines, delayed Destroy, and OnApplicationQuit at the end) and takes a player's commands,
-// one a line, at the start of the next frame.
+// one a line, in the next frame once the active scripts have had Awake and Start.
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -62,14 +62,6 @@ namespace UnityEngine
 
         public void Frame()
         {
-            if (Time.now >= holdUntil && commands.TryDequeue(out string line))
-            {
-                Execute(line);
-            }
-            if (quit)
-            {
-                return;
-            }
             foreach (MonoBehaviour m in All<MonoBehaviour>().Where(m => !m.awoken))
             {
                 if (m.gameObject.activeInHierarchy)
@@ -82,6 +74,14 @@ namespace UnityEngine
             {
                 m.started = true;
                 Call(m, "Start");
+            }
+            if (Time.now >= holdUntil && commands.TryDequeue(out string line))
+            {
+                Execute(line);
+            }
+            if (quit)
+            {
+                return;
             }
             foreach (MonoBehaviour m in All<MonoBehaviour>())
             {
